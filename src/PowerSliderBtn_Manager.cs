@@ -23,9 +23,19 @@ public class PowerSliderBtn_Manager : MonoBehaviour
 
     public void Pushed_UpBtn()
     {
+        if (BowlingBall.PowerGageNum < 10)
+        {
+            BowlingBall.PowerGageNum++;
+            _scaleChange.value = BowlingBall.PowerGageNum;
+        }
     }
 
     public void Pushed_DownBtn()
     {
+        if (BowlingBall.PowerGageNum > 0)
+        {
+            BowlingBall.PowerGageNum--;
+            _scaleChange.value = BowlingBall.PowerGageNum;
+        }
     }
 }

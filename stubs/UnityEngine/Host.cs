@@ -88,7 +88,8 @@ namespace UnityEngine
                 routines.RemoveAll(r => !r.owner.gameObject.live);
                 foreach (var r in routines.ToArray())
                 {
-                    if (r.wake > Time.time) continue;
+                    // Within half a frame of its time, as float sums of 0.02 s are not exact.
+                    if (r.wake - Time.time > 0.01f) continue;
                     routines.Remove(r);
                     Resume(r.owner, r.routine);
                 }
