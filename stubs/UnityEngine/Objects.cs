@@ -11,7 +11,7 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object
         {
-            GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
+            GameObject source = Owner(original);
             GameObject copy = new GameObject(source.name + "(Clone)") { tag = source.tag };
             copy.components.Clear();
             foreach (Component c in source.components) copy.Attach(c.Copy());
@@ -21,11 +21,13 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             T copy = Instantiate(original);
-            Transform t = (copy as GameObject ?? ((Component)(Object)copy).gameObject).transform;
+            Transform t = Owner(copy).transform;
             t.position = position;
             t.rotation = rotation;
             return copy;
         }
+
+        static GameObject Owner(Object o) => o as GameObject ?? ((Component)o).gameObject;
 
         /// <summary>Takes the object out of the frame loop, its coroutines with it; null does nothing.</summary>
         public static void Destroy(Object obj)
