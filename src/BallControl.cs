@@ -14,6 +14,7 @@ public class BallControl : MonoBehaviour
     public float value;
     float value1;
     public int pushflag;
+    bool pushed;
     AudioSource[] sources;
 
     // Use this for initialization
@@ -32,10 +33,20 @@ public class BallControl : MonoBehaviour
         sources = gameObject.GetComponents<AudioSource>();
     }
 
-    void FixedUpdate()
+    void Update()
     {
+        // The press is kept for the next physics step, which may not run in every frame.
         if (Input.GetButtonDown("Fire1"))
         {
+            pushed = true;
+        }
+    }
+
+    void FixedUpdate()
+    {
+        if (pushed)
+        {
+            pushed = false;
             pushflag++;
             
             if(pushflag==1)

@@ -10,6 +10,7 @@ public class BarCtrl : MonoBehaviour
     int push=0;
     public int flag;
     float _hp;
+    bool pushed;
 
     // Use this for initialization
     void Start()
@@ -17,9 +18,18 @@ public class BarCtrl : MonoBehaviour
         _slider = GameObject.Find("Slider").GetComponent<Slider>();
     }
 
+    void Update()
+    {
+        // The press is kept for the next physics step, which may not run in every frame.
+        if(Input.GetButtonDown("Fire1"))
+        {
+            pushed = true;
+        }
+    }
+
     void FixedUpdate()
     {
-        if(Input.GetButtonDown("Fire1"))
+        if(pushed)
         {
             push = 1;
         }

@@ -25,7 +25,7 @@ public class CoinBonus : MonoBehaviour
         {
             Destroy(other.gameObject);
 
-            for (int i = 0; i < Random.Range(3, 8); i++)
+            for (int i = 0, count = Random.Range(3, 8); i < count; i++)
             {
                 Instantiate(prefab, new Vector3(Random.Range(-3f, 3.5f), 7, 0), Quaternion.identity);
             }

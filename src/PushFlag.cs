@@ -13,7 +13,7 @@ public class PushFlag : MonoBehaviour {
 	}
 	
 	// Update is called once per frame
-	void FixedUpdate() {
+	void Update() {
 		if(Input.GetButtonDown("Fire1"))
 		{
 			pushbutton++;

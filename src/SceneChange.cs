@@ -20,7 +20,7 @@ public class SceneChange : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if (Input.GetKey (KeyCode.Escape)) {
+		if (Input.GetKeyDown (KeyCode.Escape)) {
 			Application.LoadLevel(0);
 			// Escape on the title quits the game; in other scenes it returns to the title.
 			if (Application.loadedLevel == 0) {

@@ -5,15 +5,25 @@ public class rotateBall : MonoBehaviour {
 	public int ballflag = 0;	//最初のFire入力の検知用変数
 	public int ballflag1 = 0;	//往復を繰り返す用の変数
 	public float value = 0.0f;
+	bool pushed;
 	// Use this for initialization
 	void Start () {
 	
 	}
 	
 	// Update is called once per frame
-	void FixedUpdate () {
+	void Update () {
+		// The press is kept for the next physics step, which may not run in every frame.
 		if(Input.GetButtonDown("Fire1"))
+		{
+			pushed = true;
+		}
+	}
+
+	void FixedUpdate () {
+		if(pushed)
 		{	
+			pushed = false;
 			// The first press starts the swing; the second press zeroes the velocity.
 			ballflag++;			//ボタンが入力されるたびに値が1ずつ足されていく
 			if(ballflag==2){

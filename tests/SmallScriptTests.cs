@@ -116,7 +116,7 @@ public class SmallScriptTests
         Assert.Equal(20, ball.transform.eulerAngles.y, 0);
         Host.Step(100);
         Assert.Equal(0, ball.transform.eulerAngles.y, 0);
-        Press();
+        Press(2);
         Assert.Equal(Vector3.zero, body.velocity);
     }
 
@@ -224,7 +224,7 @@ public class SmallScriptTests
         Host.Step(20);
         Assert.Equal(yaw, control.transform.eulerAngles.y);
         Assert.Equal(Vector3.zero, body.velocity);
-        Press();
+        Press(2);
         Assert.InRange(body.velocity.z, 1, 20);
         Assert.True(control.GetComponent<AudioSource>().isPlaying);
         float pitch = control.transform.eulerAngles.x;
