@@ -55,7 +55,7 @@ public class CoinDrop : MonoBehaviour
 
         if (Input.GetButtonDown("Fire1"))
         {
-            GameObject bullet = Instantiate(Prefab, CoinPos, Prefab.transform.rotation);
+            Instantiate(Prefab, CoinPos, Prefab.transform.rotation);
             CoinCount++;
         }
     }
