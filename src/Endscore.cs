@@ -14,7 +14,7 @@ public class Endscore : MonoBehaviour {
             GetComponent<Text>().text
                 = "ラウンド" + (BowlingBall.gamecount-1)
                 + "までクリア！" + "\n" + " 合計スコア: " + PinScore.totalpinscore;
-            System.Collections.Generic.Dictionary<string, object> dic = new System.Collections.Generic.Dictionary<string, object>();
+            Dictionary<string, object> dic = new Dictionary<string, object>();
             dic.Add("GameEndTime", System.DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss"));
             dic.Add("Mode", "Challenge");
             dic.Add("Round", BowlingBall.gamecount - 1);
@@ -29,7 +29,7 @@ public class Endscore : MonoBehaviour {
             GetComponent<Text>().text
                 = "スコア：" + PinScore.totalpinscore.ToString("f0");
 
-            System.Collections.Generic.Dictionary<string, object> dic = new System.Collections.Generic.Dictionary<string, object>();
+            Dictionary<string, object> dic = new Dictionary<string, object>();
             dic.Add("GameEndTime", System.DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss"));
             dic.Add("Mode", "Normal");
             dic.Add("TotalScore", PinScore.totalpinscore);
