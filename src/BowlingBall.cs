@@ -62,9 +62,9 @@ public class BowlingBall : MonoBehaviour//玉を打つスクリプト
     public Vector3 radiusChart(float degree, float radius)//等間隔の円の理論
     {
         //度数法から弧度法に変換する
-        double dx = degree * Mathf.PI / 180;
-        float x = Mathf.Cos((float)dx) * radius;
-        float z = Mathf.Sin((float)dx) * radius;
+        float dx = degree * Mathf.PI / 180;
+        float x = Mathf.Cos(dx) * radius;
+        float z = Mathf.Sin(dx) * radius;
 
         return new Vector3(z + this.transform.position.x * 0.7f, 0, x);
     }
@@ -187,10 +187,10 @@ public class BowlingBall : MonoBehaviour//玉を打つスクリプト
 
             // While time is below maxValue the sine is positive and PingPong returns it unchanged,
             // so power = 20 + 60·sin(πt/100): 20 at t=0 and 80 at t=50.
-            powervalue = 20f + changeSpeed * Mathf.PingPong(Mathf.Sin(time * 180f * (Mathf.PI / 180) / maxValue), maxValue);
+            powervalue = 20f + changeSpeed * Mathf.PingPong(Mathf.Sin(time * 180f * Mathf.Deg2Rad / maxValue), maxValue);
 
             // This is the same curve without the 20 offset, so the gauge shows powervalue - 20.
-            _scaleChange.value = changeSpeed * Mathf.PingPong(Mathf.Sin(time * 180f * (Mathf.PI / 180) / maxValue), maxValue);
+            _scaleChange.value = changeSpeed * Mathf.PingPong(Mathf.Sin(time * 180f * Mathf.Deg2Rad / maxValue), maxValue);
         }
 
         if(sceneCangeFlag)
