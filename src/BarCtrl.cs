@@ -10,7 +10,6 @@ public class BarCtrl : MonoBehaviour
     int push=0;
     public int flag;
     float _hp;
-    bool pushed;
 
     // Use this for initialization
     void Start()
@@ -23,17 +22,12 @@ public class BarCtrl : MonoBehaviour
         // The press is kept for the next physics step, which may not run in every frame.
         if(Input.GetButtonDown("Fire1"))
         {
-            pushed = true;
+            push = 1;
         }
     }
 
     void FixedUpdate()
     {
-        if(pushed)
-        {
-            push = 1;
-        }
-
         if(push==0)
         {
             if (flag == 0)
